@@ -196,6 +196,8 @@ public class Baby : MonoBehaviour {
     ///////////////////////////////////////////
     butt_rate_gui = butt_rate.GetComponent(typeof(GUITexture)) as GUITexture;
     butt_zoom_gui = butt_zoom.GetComponent(typeof(GUITexture)) as GUITexture;
+    butt_credits_gui = butt_credits.GetComponent(typeof(GUITexture)) as GUITexture;
+    butt_more_games_gui = butt_more_games.GetComponent(typeof(GUITexture)) as GUITexture;
 
     // wir testen, läuft es auf ipad oder iphone und ob es ein iphone3 ist oder ein iphone 4
     if(Screen.width > 480)
@@ -703,6 +705,12 @@ public class Baby : MonoBehaviour {
             print("butt_zoom_gui");
             StartCoroutine(zoomIN());
           }
+
+         if(butt_credits_gui.HitTest(touch.position))
+          showPopup("CREDITS");
+
+         if(butt_more_games_gui.HitTest(touch.position))
+          Popup_News_Script.StartCoroutine(Popup_News_Script.open_popup());
         }//end began
 
 

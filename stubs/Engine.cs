@@ -94,7 +94,7 @@ namespace UnityEngine
 					if (shown != null) lines.Add(o.name + ": " + shown);
 				}
 			}
-			foreach (GUI.Drawn d in GUI.drawn) lines.Add("GUI " + d.kind + " \"" + d.text + "\" at " + d.rect);
+			foreach (GUI.Drawn d in GUI.drawn) lines.Add("GUI " + d.kind + " \"" + d.text.Replace("\n", "\\n") + "\" at " + d.rect);
 			return lines;
 		}
 	}

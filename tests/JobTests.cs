@@ -159,3 +159,32 @@ public class JobTests
 		Assert.Equal(new Vector2(width / 2, 20), game.part<GUIText>("FramesPerSecond").pixelOffset);
 	}
 }
+
+public class ButtonTests
+{
+	[Theory]
+	[InlineData(960, 640, "tap 480 305")]
+	[InlineData(480, 320, "tap 240 55")]
+	public void credits_button_shows_the_credits_window_until_its_close_button(int width, int height, string close)
+	{
+		Game game = new Game(width, height);
+		game.tap("butt_credits");
+		Assert.Contains(GUI.drawn, d => d.kind == "window");
+		Assert.Contains(GUI.drawn, d => d.kind == "label" && d.text == "CREDITS");
+		Assert.Contains(GUI.drawn, d => d.kind == "label" && d.text.StartsWith("Concept, Design & Realisation by"));
+		game.run(close);
+		Assert.DoesNotContain(GUI.drawn, d => d.kind == "window" || d.text == "CREDITS");
+	}
+
+	[Theory]
+	[InlineData(960, 640, "background_ipad", "butt_ok_ipad")]
+	[InlineData(480, 320, "background_iphone", "butt_ok_iphone")]
+	public void more_games_button_opens_the_news_popup(int width, int height, string background, string ok)
+	{
+		Game game = new Game(width, height);
+		Assert.Empty(game.shown(background));
+		game.tap("butt_more_games");
+		Assert.Single(game.shown(background));
+		Assert.Single(game.shown(ok));
+	}
+}
