@@ -434,17 +434,26 @@ public class Popup_news : MonoBehaviour
 		}
 		loading = true;
 		yield return (object)www;
-		// On any early exit loading stays true, so the OK button keeps ignoring taps.
+		// The list is in or has failed; only the banner chain that saveDataLines starts loads on.
+		loading = false;
+		no_internet = www.error != (string)null;
 		if (www.error != (string)null)
 		{
 			Debug.Log((object)www.error);
+			// Offline, the fixed banners take the slots, and a tap on one opens its store link.
+			((GUITexture)news_pic_1_gui).texture = banner_1_offline_gui_ipad;
+			((GUITexture)news_pic_2_gui).texture = banner_2_offline_gui_ipad;
+			((GUITexture)news_pic_3_gui).texture = banner_3_offline_gui_ipad;
+			((GUITexture)news_pic_1_gui_iphone).texture = banner_1_offline_gui_iphone;
+			((GUITexture)news_pic_2_gui_iphone).texture = banner_2_offline_gui_iphone;
+			((GUITexture)news_pic_3_gui_iphone).texture = banner_3_offline_gui_iphone;
 			yield break;
 		}
 		if (!www.isDone)
 		{
 			yield break;
 		}
-		// Responses over 1000 characters are dropped, which also leaves loading true.
+		// Responses over 1000 characters are dropped.
 		if (www.text.Length > 1000)
 		{
 			yield break;
@@ -483,6 +492,7 @@ public class Popup_news : MonoBehaviour
 		news_count = data.Length;
 		if (RuntimeServices.EqualityOperator(online_offline_array[0], (object)"1"))
 		{
+			loading = true;
 			Array newsArray2 = getNewsArray(0);
 			StartCoroutine_Auto(loadNewsPic_0(newsArray2));
 		}

@@ -16,16 +16,16 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			download = Task.Run(() => fetch());
+			download = fetch();
 		}
 
-		byte[] fetch()
+		async Task<byte[]> fetch()
 		{
 			try {
 				using (HttpClient client = new HttpClient()) {
-					HttpResponseMessage response = client.GetAsync(url).Result;
+					HttpResponseMessage response = await client.GetAsync(url);
 					if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
-					return response.Content.ReadAsByteArrayAsync().Result;
+					return await response.Content.ReadAsByteArrayAsync();
 				}
 			} catch (Exception e) {
 				failure = e.GetBaseException().Message;
