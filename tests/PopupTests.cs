@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>The news popup, reaching the news server stand-in on a free loopback port through the proxy setting.</summary>
 public class PopupTests
 {
-	static int free_port()
+	public static int free_port()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
