@@ -596,8 +596,8 @@ public class Popup_news : MonoBehaviour
 				((GUITexture)news_pic_3_gui_iphone).texture = www.texture;
 			}
 			pic_3_loaded = true;
-			// Only the third banner clears loading. Until then the OK button ignores taps, so the
-			// popup cannot close mid-chain.
+			// In the chain, only the third banner clears loading. Until then the OK button ignores
+			// taps, so the popup cannot close mid-chain.
 			loading = false;
 			// Once all three are set, open_popup skips any new download and reuses the textures
 			// already shown.

@@ -38,12 +38,12 @@ namespace UnityEngine
 			return objects.Where(o => o.active).SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).ToList();
 		}
 
-		static void call(Behaviour behaviour, string method, params object[] args)
+		static void call(Behaviour behaviour, string method)
 		{
-			MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null);
+			MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 			if (info == null) return;
 			try {
-				info.Invoke(behaviour, args);
+				info.Invoke(behaviour, null);
 			} catch (TargetInvocationException e) {
 				on_event("exception in " + behaviour.GetType().Name + "." + method + ": " + e.InnerException);
 			}
@@ -223,7 +223,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A routine that runs up to each yield: null waits a frame, WaitForSeconds simulated time, a WWW
-	/// until it is done, a Coroutine until it ends.
+	/// until it is done.
 	/// </summary>
 	public class Coroutine
 	{
@@ -242,9 +242,7 @@ namespace UnityEngine
 		{
 			if (waiting is WaitForSeconds) return Time.time >= resume_time;
 			if (Engine.frame_count == stepped_frame) return false;
-			if (waiting is WWW) return ((WWW)waiting).isDone;
-			if (waiting is Coroutine) return ((Coroutine)waiting).done;
-			return true;
+			return !(waiting is WWW) || ((WWW)waiting).isDone;
 		}
 
 		public virtual void step()

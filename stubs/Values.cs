@@ -124,7 +124,7 @@ namespace UnityEngine
 		/// <summary>An int from min up to, not including, max.</summary>
 		public static int Range(int min, int max)
 		{
-			return max <= min ? min : source.Next(min, max);
+			return source.Next(min, max);
 		}
 	}
 }
