@@ -11,9 +11,6 @@ using UnityEngine;
 public class Scene
 {
 	public Baby baby;
-	public Discothek discothek;
-	public Popup_news popup;
-	public Animation camera_ani;
 
 	public Scene(int width, int height)
 	{
@@ -38,7 +35,7 @@ public class Scene
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
-		camera_ani = camera.AddComponent<Animation>();
+		Animation camera_ani = camera.AddComponent<Animation>();
 		camera_ani.AddClip(new AnimationClip { name = "zoomIn" }, "zoomIn");
 		camera_ani.AddClip(new AnimationClip { name = "zoomOut" }, "zoomOut");
 		baby.CameraAni = camera_ani;
@@ -56,7 +53,7 @@ public class Scene
 		counter_place.center_bottom = true;
 		counter_place.offset_y = 20;
 
-		discothek = new GameObject("Discothek").AddComponent<Discothek>();
+		Discothek discothek = new GameObject("Discothek").AddComponent<Discothek>();
 		fill_art(discothek);
 		discothek.Baby_Script = baby;
 		discothek.DiscoLight_1 = new GameObject("DiscoLight_1");
@@ -67,7 +64,7 @@ public class Scene
 		discothek.BackgroundStart_Script.back_mat = background.renderer.material;
 		baby.Discothek_Script = discothek;
 
-		popup = new GameObject("Popup_news").AddComponent<Popup_news>();
+		Popup_news popup = new GameObject("Popup_news").AddComponent<Popup_news>();
 		popup.Baby_Script = baby;
 		popup.PopupNews = new GameObject("PopupNews");
 		popup.dummy_gui_ipad = texture("dummy_gui_ipad", 700, 120);

@@ -268,7 +268,7 @@ namespace UnityEngine
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
-			hit = new RaycastHit { collider = Engine.objects.Where(o => o.active).SelectMany(o => o.components).OfType<Collider>().FirstOrDefault(c => c.screen_area.Contains(ray.origin)) };
+			hit = new RaycastHit { collider = Engine.active_components().OfType<Collider>().FirstOrDefault(c => c.screen_area.Contains(ray.origin)) };
 			return hit.collider != null;
 		}
 	}

@@ -33,9 +33,14 @@ namespace UnityEngine
 			Input.mousePosition = Vector3.zero;
 		}
 
+		public static IEnumerable<Component> active_components()
+		{
+			return objects.Where(o => o.active).SelectMany(o => o.components);
+		}
+
 		static List<Behaviour> live_behaviours()
 		{
-			return objects.Where(o => o.active).SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).ToList();
+			return active_components().OfType<Behaviour>().Where(b => b.enabled).ToList();
 		}
 
 		static void call(Behaviour behaviour, string method)
@@ -126,10 +131,6 @@ namespace UnityEngine
 			this.name = name;
 			transform = AddComponent<Transform>();
 			Engine.objects.Add(this);
-		}
-
-		public GameObject() : this("New Game Object")
-		{
 		}
 
 		public virtual Component AddComponent(Type type)

@@ -88,11 +88,11 @@ public class JobTests
 			AudioSource music = game.part<AudioSource>("Audio Music GameObject");
 			Assert.Same(table("all_dance_sounds", dance), music.clip);
 			Assert.Equal(System.Convert.ToSingle(table("all_volumes", dance)), music.volume);
-			LensFlare light = game.scene.discothek.DiscoLight_1_LensFlare;
+			LensFlare light = game.scene.baby.Discothek_Script.DiscoLight_1_LensFlare;
 			if (tap == 0) Assert.InRange(light.brightness, 0.5f, 4.5f);
 			Assert.Contains(light.transform.position.x, new[] { 4.5f, 0f, -4.5f });
 			Assert.Contains((int)System.Math.Round(light.color.r * 255), new[] { 0xf8, 0xff, 0x07, 0xed, 0xea });
-			Assert.Contains((int)System.Math.Round(game.scene.discothek.BackgroundStart_Script.back_mat.color.r * 255), new[] { 0x85, 0x99 });
+			Assert.Contains((int)System.Math.Round(game.scene.baby.Discothek_Script.BackgroundStart_Script.back_mat.color.r * 255), new[] { 0x85, 0x99 });
 			float angle = background.eulerAngles.x;
 			game.run("wait 0.0333");
 			Assert.Equal((angle - new[] { 4, 20, 4, 10, 4, 15, 10, 20, 20, 4, 4, 15, 4, 4, 10, 20, 2, 20, 20, 20, 4, 10, 10, 25, 10 }[dance]) % 360, background.eulerAngles.x, 3);
@@ -109,11 +109,11 @@ public class JobTests
 	{
 		Game game = new Game();
 		game.tap("butt_zoom");
-		Assert.True(game.scene.camera_ani["zoomIn"].enabled);
+		Assert.True(game.scene.baby.CameraAni["zoomIn"].enabled);
 		Assert.Empty(game.shown("Logo"));
 		game.run("wait 1");
 		game.tap("butt_zoom");
-		Assert.True(game.scene.camera_ani["zoomOut"].enabled);
+		Assert.True(game.scene.baby.CameraAni["zoomOut"].enabled);
 		Assert.Single(game.shown("Logo"));
 	}
 

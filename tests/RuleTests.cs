@@ -13,27 +13,27 @@ public class RuleTests
 	public void discothek_strobes_until_disco_stop_and_lights_the_fight_area()
 	{
 		Game game = new Game();
-		LensFlare light = game.scene.discothek.DiscoLight_1_LensFlare;
-		game.scene.discothek.discoStart();
+		LensFlare light = game.scene.baby.Discothek_Script.DiscoLight_1_LensFlare;
+		game.scene.baby.Discothek_Script.discoStart();
 		HashSet<bool> lit = new HashSet<bool>();
 		for (int frame = 0; frame < 15; frame++) {
 			game.run("wait 0.0333");
 			lit.Add(light.brightness > 0);
 		}
 		Assert.Equal(2, lit.Count);
-		game.scene.discothek.discoStop();
+		game.scene.baby.Discothek_Script.discoStop();
 		for (int frame = 0; frame < 30; frame++) {
 			Assert.Equal(0, light.brightness);
 			game.run("wait 0.0333");
 		}
-		game.scene.discothek.discoFightArea();
-		Assert.Equal("RGBA(0.522, 0.522, 0.522, 1)", game.scene.discothek.BackgroundStart_Script.back_mat.color.ToString());
+		game.scene.baby.Discothek_Script.discoFightArea();
+		Assert.Equal("RGBA(0.522, 0.522, 0.522, 1)", game.scene.baby.Discothek_Script.BackgroundStart_Script.back_mat.color.ToString());
 	}
 
 	[Fact]
 	public void hex_to_rgb_splits_the_channels()
 	{
-		Color color = new Game().scene.discothek.HexToRGB(0xFF8000);
+		Color color = new Game().scene.baby.Discothek_Script.HexToRGB(0xFF8000);
 		Assert.Equal(new Color(1, 128 / 255f, 0, 1), color);
 	}
 
@@ -86,10 +86,10 @@ public class RuleTests
 		game.tap("butt_more_games");
 		game.run("wait 0.5");
 		Assert.StartsWith("texture banner_1_offline_gui_ipad ", game.shown("news_pic_1")[0]);
-		game.scene.popup.resetTextures();
+		game.scene.baby.Popup_News_Script.resetTextures();
 		foreach (string slot in new[] { "news_pic_1", "news_pic_2", "news_pic_3" }) Assert.Equal("dummy_gui_ipad", game.part<GUITexture>(slot).texture.name);
 		foreach (string slot in new[] { "news_pic_1_iphone", "news_pic_2_iphone", "news_pic_3_iphone" }) Assert.Equal("dummy_gui_iphone", game.part<GUITexture>(slot).texture.name);
-		game.scene.popup.close_popup();
+		game.scene.baby.Popup_News_Script.close_popup();
 		Assert.Empty(game.shown("background_ipad"));
 		Assert.Empty(game.shown("news_pic_1"));
 		game.events.Clear();
@@ -100,7 +100,7 @@ public class RuleTests
 	[Fact]
 	public void popup_parses_news_lines_and_opens_only_web_links()
 	{
-		Popup_news popup = new Game().scene.popup;
+		Popup_news popup = new Game().scene.baby.Popup_News_Script;
 		popup.saveDataLines("0;http://news.example/a.png;https://news.example/a\n0;b.png;no_link\n1;c.png;c");
 		Assert.Equal(new object[] { "0", "b.png", "no_link" }, popup.getNewsArray(1).Cast<object>());
 		Assert.Equal(new object[] { "0", "0", "1" }, popup.online_offline_array.Cast<object>());
