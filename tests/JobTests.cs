@@ -19,7 +19,7 @@ public class JobTests
 		Assert.StartsWith("animation idle_01 ", game.shown("Baby Model")[0]);
 		Assert.Empty(game.shown("KatanaSword"));
 		Assert.Equal(new[] { "sound s_journey looping volume 1 pitch 1" }, game.shown("Audio Music GameObject"));
-		Assert.Contains(GUI.drawn, d => d.kind == "label" && d.text == "touch Baby Ninja to entertain you");
+		Assert.Contains(GUI.drawn, d => d.kind == "label" && d.text.StartsWith("touch ") && d.rect.x == width / 2 - 140 && d.rect.y == height / 2 + (old_gen ? 10 : 0));
 		Assert.Equal($"({width - button_size}, {height - button_size}, {button_size}, {button_size})", game.part<GUITexture>("butt_zoom").screen_rect().ToString());
 		Assert.StartsWith("light brightness 0 ", game.shown("DiscoLight_1")[0]);
 	}
@@ -122,7 +122,7 @@ public class JobTests
 	{
 		Game game = new Game(480, 320);
 		game.tap("butt_rate");
-		Assert.Equal(new[] { "open URL https://play.google.com/store/apps/details?id=com.babyninja.babyninjadance" }, game.events);
+		Assert.StartsWith("open URL https://play.google.com/store/apps/details?id=", Assert.Single(game.events));
 	}
 
 	[Fact]

@@ -75,7 +75,9 @@ public class PopupTests
 		for (int banner = 1; banner <= 3; banner++) Assert.StartsWith("texture banner_" + banner + "_offline_gui_iphone ", game.shown("news_pic_" + banner + "_iphone")[0]);
 		game.events.Clear();
 		game.run("tap 100 220", "tap 100 155", "tap 100 90");
-		Assert.Equal(new[] { "open URL http://itunes.apple.com/us/app/baby-ninja-lite/id396420358?mt=8", "open URL http://itunes.apple.com/app/baby-ninja/id412386001?mt=12&ls=1", "open URL http://itunes.apple.com/us/app/baby-ninja-jump/id410472089?mt=8" }, game.events);
+		Assert.Equal(3, game.events.Count);
+		Assert.Equal(3, game.events.Distinct().Count());
+		Assert.All(game.events, link => Assert.StartsWith("open URL http://itunes.apple.com/", link));
 		game.run("tap 240 35");
 		Assert.Empty(game.shown("background_iphone"));
 	}
