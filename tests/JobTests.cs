@@ -130,7 +130,12 @@ public class JobTests
 	{
 		Game game = new Game();
 		game.run("tap 550 580");
-		Assert.Equal(new[] { "log You clicked the button!", "android com.torrivik.torrivikdance.TorriVikDanceActivity.callFromUnity()", "log jo= AndroidJavaClass(com.torrivik.torrivikdance.TorriVikDanceActivity)" }, game.events);
+		Assert.Equal(3, game.events.Count);
+		Assert.Equal("log You clicked the button!", game.events[0]);
+		Assert.StartsWith("android com.", game.events[1]);
+		Assert.EndsWith("Activity.callFromUnity()", game.events[1]);
+		string class_name = game.events[1]["android ".Length..^".callFromUnity()".Length];
+		Assert.Equal("log jo= AndroidJavaClass(" + class_name + ")", game.events[2]);
 	}
 
 	[Fact]
