@@ -7,8 +7,8 @@ public class AdMob_JS : MonoBehaviour {
 			print ("You clicked the button!");
 			
 			// Looks up the Android activity class by its Java name on each button press.
-			AndroidJavaClass jc = new AndroidJavaClass ("com.torrivik.torrivikdance.TorriVikDanceActivity");
-			jc.Call ("callFromUnity");
+			using AndroidJavaClass jc = new AndroidJavaClass ("com.torrivik.torrivikdance.TorriVikDanceActivity");
+			jc.CallStatic ("callFromUnity");
 			
 			print ("jo= " + jc);
 		}
