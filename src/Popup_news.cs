@@ -436,11 +436,12 @@ public class Popup_news : MonoBehaviour
 		yield return (object)www;
 		// The list is in or has failed; only the banner chain that saveDataLines starts loads on.
 		loading = false;
-		no_internet = www.error != (string)null;
-		if (www.error != (string)null)
+		no_internet = www.error != (string)null || !www.isDone || www.text.Length > 1000;
+		if (no_internet)
 		{
 			Debug.Log((object)www.error);
-			// Offline, the fixed banners take the slots, and a tap on one opens its store link.
+			// Offline, or with no usable list, the fixed banners take the slots, and a tap on one
+			// opens its store link.
 			((GUITexture)news_pic_1_gui).texture = banner_1_offline_gui_ipad;
 			((GUITexture)news_pic_2_gui).texture = banner_2_offline_gui_ipad;
 			((GUITexture)news_pic_3_gui).texture = banner_3_offline_gui_ipad;
@@ -477,11 +478,11 @@ public class Popup_news : MonoBehaviour
 		// Splits only on '\n', so a '\r' from CRLF line endings stays at the end of each line's
 		// last field.
 		char separator = "\n"[0];
-		string[] data = mixed_data.Split(new char[1] { separator });
+		string[] data = mixed_data.Split(new char[1] { separator }, StringSplitOptions.RemoveEmptyEntries);
 		dataArray = new Array();
 		online_offline_array = new Array();
-		// getNewsArray runs on every line right after it is added, so every line, even an empty
-		// last one, must have three ';' fields or parsing stops here.
+		// Empty lines, such as after a final line break, are dropped. getNewsArray runs on every
+		// other line right after it is added, so each must have three ';' fields or parsing stops here.
 		for (int i = 0; i < data.Length; i++)
 		{
 			string obj = (object)data[i] as string;

@@ -53,7 +53,7 @@ public class PopupTests
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
 		Directory.CreateDirectory(Path.Combine(folder, "inc"));
-		File.WriteAllText(Path.Combine(folder, "inc", "news_for_bn_dance_iphone.txt"), "0;http://news.example/inc/banner_1_iphone.png;no_link\n1;http://news.example/inc/banner_2_iphone.png;no_link\n1;http://news.example/inc/banner_3_iphone.png;no_link");
+		File.WriteAllText(Path.Combine(folder, "inc", "news_for_bn_dance_iphone.txt"), "0;http://news.example/inc/banner_1_iphone.png;no_link\n1;http://news.example/inc/banner_2_iphone.png;no_link\n1;http://news.example/inc/banner_3_iphone.png;no_link\n");
 		NewsServer server = serve(folder);
 		Game game = new Game(480, 320);
 		game.tap("butt_more_games");
@@ -65,10 +65,16 @@ public class PopupTests
 		server.stop();
 	}
 
-	[Fact]
-	public void offline_popup_shows_the_offline_banners_with_their_store_links()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void offline_popup_shows_the_offline_banners_with_their_store_links(bool list_too_long)
 	{
-		free_port();
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Directory.CreateDirectory(Path.Combine(folder, "inc"));
+		File.WriteAllText(Path.Combine(folder, "inc", "news_for_bn_dance_iphone.txt"), string.Concat(Enumerable.Repeat("1;http://news.example/inc/banner_1_iphone.png;no_link\n", 20)));
+		NewsServer server = list_too_long ? serve(folder) : null;
+		if (!list_too_long) free_port();
 		Game game = new Game(480, 320);
 		game.tap("butt_more_games");
 		game.run("wait 0.5");
@@ -80,5 +86,6 @@ public class PopupTests
 		Assert.All(game.events, link => Assert.StartsWith("open URL http://itunes.apple.com/", link));
 		game.run("tap 240 35");
 		Assert.Empty(game.shown("background_iphone"));
+		server?.stop();
 	}
 }

@@ -104,7 +104,9 @@ public class RuleTests
 		popup.saveDataLines("0;http://news.example/a.png;https://news.example/a\n0;b.png;no_link\n1;c.png;c");
 		Assert.Equal(new object[] { "0", "b.png", "no_link" }, popup.getNewsArray(1).Cast<object>());
 		Assert.Equal(new object[] { "0", "0", "1" }, popup.online_offline_array.Cast<object>());
-		Assert.ThrowsAny<IndexOutOfRangeException>(() => popup.saveDataLines("1;a.png;a\n"));
+		popup.saveDataLines("0;a.png;a\n");
+		Assert.Equal(new object[] { "0" }, popup.online_offline_array.Cast<object>());
+		Assert.ThrowsAny<IndexOutOfRangeException>(() => popup.saveDataLines("0;a.png;a\nbad"));
 		List<string> opened = new List<string>();
 		Engine.on_event = opened.Add;
 		foreach (string link in new[] { "market://details?id=1", "ftp://news.example/a", "news.example/a", "https://news.example/b", "http://news.example/c" }) popup.openLink(link);
