@@ -595,9 +595,13 @@ public class Baby : MonoBehaviour {
 
       if(before_dance){
         // Steps back two because the next_dance block below adds one before it plays. Starting
-        // from 5, that gives 3, then 4, so the routine before the current one plays. At 0 or 1 the
-        // counter goes negative, and the indexers below get a negative index.
+        // from 5, that gives 3, then 4, so the routine before the current one plays. One more step
+        // passes the skipped 17 or 19, and from routine 0 it wraps round to the last routine.
         dance_counter = dance_counter - 2;
+        if(dance_counter == 16 || dance_counter == 18)
+          dance_counter--;
+        if(dance_counter < -1)
+          dance_counter += all_dance_animations.length;
         next_dance = true;
         before_dance = false;
       }
@@ -643,7 +647,10 @@ public class Baby : MonoBehaviour {
       if(before_fight){
 
         // Same back-by-two trick as for dances: the next_fight block adds one right after this.
+        // From the first fight move it wraps round to the last.
         fight_counter =  fight_counter - 2;
+        if(fight_counter < -1)
+          fight_counter += all_fight_animations.length;
         next_fight = true;
         before_fight = false;
       }

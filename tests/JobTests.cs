@@ -46,6 +46,11 @@ public class JobTests
 		Assert.Contains("pistol_RightHandPose", game.shown("Baby Model")[0]);
 		Assert.Contains("slingshot_LeftHandPose", game.shown("Baby Model")[0]);
 		Assert.Equal(new[] { "sound s_fight_sound_01 looping volume 1 pitch 1" }, game.shown("Audio Music GameObject"));
+		for (int step = 0; step < 4; step++) {
+			Baby.before_fight = true;
+			game.run("wait 0.0333");
+		}
+		Assert.Equal("log fight_counter= 5", game.events.Last());
 	}
 
 	[Fact]
@@ -102,6 +107,13 @@ public class JobTests
 		game.run("tap 100 300");
 		Assert.Empty(game.events);
 		Assert.Equal(0, game.scene.baby.dance_counter);
+		order.Clear();
+		for (int step = 0; step < 7; step++) {
+			Baby.before_dance = true;
+			game.run("wait 0.0333");
+			order.Add(game.scene.baby.dance_counter);
+		}
+		Assert.Equal(new[] { 24, 23, 22, 21, 20, 18, 16 }, order);
 	}
 
 	[Fact]
