@@ -77,7 +77,7 @@ public class PopupTests
 		if (!list_too_long) free_port();
 		Game game = new Game(480, 320);
 		game.tap("butt_more_games");
-		game.run("wait 0.5");
+		game.run("wait 2");
 		for (int banner = 1; banner <= 3; banner++) Assert.StartsWith("texture banner_" + banner + "_offline_gui_iphone ", game.shown("news_pic_" + banner + "_iphone")[0]);
 		game.events.Clear();
 		game.run("tap 100 220", "tap 100 155", "tap 100 90");

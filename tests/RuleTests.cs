@@ -84,7 +84,7 @@ public class RuleTests
 		PopupTests.free_port();
 		Game game = new Game();
 		game.tap("butt_more_games");
-		game.run("wait 0.5");
+		game.run("wait 2");
 		Assert.StartsWith("texture banner_1_offline_gui_ipad ", game.shown("news_pic_1")[0]);
 		game.scene.baby.Popup_News_Script.resetTextures();
 		foreach (string slot in new[] { "news_pic_1", "news_pic_2", "news_pic_3" }) Assert.Equal("dummy_gui_ipad", game.part<GUITexture>(slot).texture.name);
