@@ -463,7 +463,7 @@ public class Popup_news : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each downloaded line becomes one news entry, and its first field is kept in
+	/// Each non-empty downloaded line becomes one news entry, and its first field is kept in
 	/// online_offline_array. Only a first entry flagged "1" starts the picture chain; otherwise the
 	/// first banner is hidden and no pictures load.
 	/// </summary>
