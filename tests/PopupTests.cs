@@ -25,6 +25,15 @@ public class PopupTests
 		return new NewsServer(free_port(), folder, 400);
 	}
 
+	/// <summary>Serves a folder that holds only the phone layout's news list, with the given text.</summary>
+	static NewsServer serve_phone_list(string text)
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Directory.CreateDirectory(Path.Combine(folder, "inc"));
+		File.WriteAllText(Path.Combine(folder, "inc", "news_for_bn_dance_iphone.txt"), text);
+		return serve(folder);
+	}
+
 	[Fact]
 	public void more_games_popup_loads_the_news_banners_and_opens_their_links()
 	{
@@ -51,10 +60,7 @@ public class PopupTests
 	[Fact]
 	public void popup_whose_first_line_is_not_flagged_hides_the_first_banner_and_closes()
 	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		Directory.CreateDirectory(Path.Combine(folder, "inc"));
-		File.WriteAllText(Path.Combine(folder, "inc", "news_for_bn_dance_iphone.txt"), "0;http://news.example/inc/banner_1_iphone.png;no_link\n1;http://news.example/inc/banner_2_iphone.png;no_link\n1;http://news.example/inc/banner_3_iphone.png;no_link\n");
-		NewsServer server = serve(folder);
+		NewsServer server = serve_phone_list("0;http://news.example/inc/banner_1_iphone.png;no_link\n1;http://news.example/inc/banner_2_iphone.png;no_link\n1;http://news.example/inc/banner_3_iphone.png;no_link\n");
 		Game game = new Game(480, 320);
 		game.tap("butt_more_games");
 		game.run("wait 2");
@@ -70,10 +76,7 @@ public class PopupTests
 	[InlineData(true)]
 	public void offline_popup_shows_the_offline_banners_with_their_store_links(bool list_too_long)
 	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		Directory.CreateDirectory(Path.Combine(folder, "inc"));
-		File.WriteAllText(Path.Combine(folder, "inc", "news_for_bn_dance_iphone.txt"), string.Concat(Enumerable.Repeat("1;http://news.example/inc/banner_1_iphone.png;no_link\n", 20)));
-		NewsServer server = list_too_long ? serve(folder) : null;
+		NewsServer server = list_too_long ? serve_phone_list(string.Concat(Enumerable.Repeat("1;http://news.example/inc/banner_1_iphone.png;no_link\n", 20))) : null;
 		if (!list_too_long) free_port();
 		Game game = new Game(480, 320);
 		game.tap("butt_more_games");
