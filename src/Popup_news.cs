@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
 using Random = UnityEngine.Random;
 
@@ -108,15 +106,15 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		news_pic_1_gui = (GUITexture)(object)news_pic_1.GetComponent<GUITexture>();
-		news_pic_2_gui = (GUITexture)(object)news_pic_2.GetComponent<GUITexture>();
-		news_pic_3_gui = (GUITexture)(object)news_pic_3.GetComponent<GUITexture>();
-		news_pic_1_gui_iphone = (GUITexture)(object)news_pic_1_iphone.GetComponent<GUITexture>();
-		news_pic_2_gui_iphone = (GUITexture)(object)news_pic_2_iphone.GetComponent<GUITexture>();
-		news_pic_3_gui_iphone = (GUITexture)(object)news_pic_3_iphone.GetComponent<GUITexture>();
-		butt_ok_ipad_gui = (GUITexture)(object)butt_ok_ipad.GetComponent<GUITexture>();
-		butt_ok_iphone_gui = (GUITexture)(object)butt_ok_iphone.GetComponent<GUITexture>();
-		back_ipad_gui = (GUITexture)(object)background_ipad.GetComponent<GUITexture>();
+		news_pic_1_gui = news_pic_1.GetComponent<GUITexture>();
+		news_pic_2_gui = news_pic_2.GetComponent<GUITexture>();
+		news_pic_3_gui = news_pic_3.GetComponent<GUITexture>();
+		news_pic_1_gui_iphone = news_pic_1_iphone.GetComponent<GUITexture>();
+		news_pic_2_gui_iphone = news_pic_2_iphone.GetComponent<GUITexture>();
+		news_pic_3_gui_iphone = news_pic_3_iphone.GetComponent<GUITexture>();
+		butt_ok_ipad_gui = butt_ok_ipad.GetComponent<GUITexture>();
+		butt_ok_iphone_gui = butt_ok_iphone.GetComponent<GUITexture>();
+		back_ipad_gui = background_ipad.GetComponent<GUITexture>();
 		allGraficsUnvisible();
 	}
 
@@ -128,7 +126,7 @@ public class Popup_news : MonoBehaviour
 	{
 		if (all_pics_are_loaded)
 		{
-			yield return (object)new WaitForSeconds(0.2f);
+			yield return new WaitForSeconds(0.2f);
 			enable_buttons = true;
 			setupGrafics();
 		}
@@ -136,7 +134,7 @@ public class Popup_news : MonoBehaviour
 		{
 			StartCoroutine_Auto(getnews_strings());
 			setupGrafics();
-			yield return (object)new WaitForSeconds(0.2f);
+			yield return new WaitForSeconds(0.2f);
 			enable_buttons = true;
 			Baby_Script.show_touch_info = false;
 		}
@@ -153,12 +151,12 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual void resetTextures()
 	{
-		((GUITexture)news_pic_1_gui).texture = (Texture)(object)dummy_gui_ipad;
-		((GUITexture)news_pic_2_gui).texture = (Texture)(object)dummy_gui_ipad;
-		((GUITexture)news_pic_3_gui).texture = (Texture)(object)dummy_gui_ipad;
-		((GUITexture)news_pic_1_gui_iphone).texture = (Texture)(object)dummy_gui_iphone;
-		((GUITexture)news_pic_2_gui_iphone).texture = (Texture)(object)dummy_gui_iphone;
-		((GUITexture)news_pic_3_gui_iphone).texture = (Texture)(object)dummy_gui_iphone;
+		news_pic_1_gui.texture = dummy_gui_ipad;
+		news_pic_2_gui.texture = dummy_gui_ipad;
+		news_pic_3_gui.texture = dummy_gui_ipad;
+		news_pic_1_gui_iphone.texture = dummy_gui_iphone;
+		news_pic_2_gui_iphone.texture = dummy_gui_iphone;
+		news_pic_3_gui_iphone.texture = dummy_gui_iphone;
 	}
 
 	/// <summary>
@@ -167,7 +165,6 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool item = true;
 		if (enable_buttons)
 		{
 			Touch[] touches = Input.touches;
@@ -179,13 +176,13 @@ public class Popup_news : MonoBehaviour
 				}
 				// is_old_gen picks the phone layout; the tablet branch below runs only when it is
 				// false.
-				if (Baby_Script.is_old_gen == item)
+				if (Baby_Script.is_old_gen)
 				{
-					if (((GUIElement)butt_ok_iphone_gui).HitTest((Vector3)touches[i].position) && !loading)
+					if (butt_ok_iphone_gui.HitTest(touches[i].position) && !loading)
 					{
 						close_popup();
 					}
-					if (((GUIElement)news_pic_1_gui_iphone).HitTest((Vector3)touches[i].position))
+					if (news_pic_1_gui_iphone.HitTest(touches[i].position))
 					{
 						if (no_internet)
 						{
@@ -197,53 +194,35 @@ public class Popup_news : MonoBehaviour
 						Array newsArray = getNewsArray(0);
 						// Field index 2 is the link; the literal "no_link" turns off tapping for
 						// that banner.
-						if (!RuntimeServices.EqualityOperator((object)newsArray[2], (object)"no_link"))
+						if ((string)newsArray[2] != "no_link")
 						{
-							Popup_news popup_news = this;
-							object obj = newsArray[2];
-							if (!(obj is string))
-							{
-								obj = (object)RuntimeServices.Coerce(obj, typeof(string));
-							}
-							popup_news.openLink((string)obj);
+							openLink((string)newsArray[2]);
 						}
 					}
-					if (((GUIElement)news_pic_2_gui_iphone).HitTest((Vector3)touches[i].position))
+					if (news_pic_2_gui_iphone.HitTest(touches[i].position))
 					{
 						if (no_internet)
 						{
 							openLink("http://itunes.apple.com/app/baby-ninja/id412386001?mt=12&ls=1");
 							break;
 						}
-						Array newsArray2 = getNewsArray(1);
-						if (!RuntimeServices.EqualityOperator((object)newsArray2[2], (object)"no_link"))
+						Array newsArray = getNewsArray(1);
+						if ((string)newsArray[2] != "no_link")
 						{
-							Popup_news popup_news2 = this;
-							object obj2 = newsArray2[2];
-							if (!(obj2 is string))
-							{
-								obj2 = (object)RuntimeServices.Coerce(obj2, typeof(string));
-							}
-							popup_news2.openLink((string)obj2);
+							openLink((string)newsArray[2]);
 						}
 					}
-					if (((GUIElement)news_pic_3_gui_iphone).HitTest((Vector3)touches[i].position))
+					if (news_pic_3_gui_iphone.HitTest(touches[i].position))
 					{
 						if (no_internet)
 						{
 							openLink("http://itunes.apple.com/us/app/baby-ninja-jump/id410472089?mt=8");
 							break;
 						}
-						Array newsArray3 = getNewsArray(2);
-						if (!RuntimeServices.EqualityOperator((object)newsArray3[2], (object)"no_link"))
+						Array newsArray = getNewsArray(2);
+						if ((string)newsArray[2] != "no_link")
 						{
-							Popup_news popup_news3 = this;
-							object obj3 = newsArray3[2];
-							if (!(obj3 is string))
-							{
-								obj3 = (object)RuntimeServices.Coerce(obj3, typeof(string));
-							}
-							popup_news3.openLink((string)obj3);
+							openLink((string)newsArray[2]);
 						}
 					}
 				}
@@ -251,65 +230,47 @@ public class Popup_news : MonoBehaviour
 				{
 					continue;
 				}
-				if (((GUIElement)butt_ok_ipad_gui).HitTest((Vector3)touches[i].position) && !loading)
+				if (butt_ok_ipad_gui.HitTest(touches[i].position) && !loading)
 				{
 					close_popup();
 				}
-				if (((GUIElement)news_pic_1_gui).HitTest((Vector3)touches[i].position))
+				if (news_pic_1_gui.HitTest(touches[i].position))
 				{
 					if (no_internet)
 					{
 						openLink("http://itunes.apple.com/us/app/baby-ninja-lite/id396420358?mt=8");
 						break;
 					}
-					Array newsArray4 = getNewsArray(0);
-					if (!RuntimeServices.EqualityOperator((object)newsArray4[2], (object)"no_link"))
+					Array newsArray = getNewsArray(0);
+					if ((string)newsArray[2] != "no_link")
 					{
-						Popup_news popup_news4 = this;
-						object obj4 = newsArray4[2];
-						if (!(obj4 is string))
-						{
-							obj4 = (object)RuntimeServices.Coerce(obj4, typeof(string));
-						}
-						popup_news4.openLink((string)obj4);
+						openLink((string)newsArray[2]);
 					}
 				}
-				if (((GUIElement)news_pic_2_gui).HitTest((Vector3)touches[i].position))
+				if (news_pic_2_gui.HitTest(touches[i].position))
 				{
 					if (no_internet)
 					{
 						openLink("http://itunes.apple.com/app/baby-ninja/id412386001?mt=12&ls=1");
 						break;
 					}
-					Array newsArray5 = getNewsArray(1);
-					if (!RuntimeServices.EqualityOperator((object)newsArray5[2], (object)"no_link"))
+					Array newsArray = getNewsArray(1);
+					if ((string)newsArray[2] != "no_link")
 					{
-						Popup_news popup_news5 = this;
-						object obj5 = newsArray5[2];
-						if (!(obj5 is string))
-						{
-							obj5 = (object)RuntimeServices.Coerce(obj5, typeof(string));
-						}
-						popup_news5.openLink((string)obj5);
+						openLink((string)newsArray[2]);
 					}
 				}
-				if (((GUIElement)news_pic_3_gui).HitTest((Vector3)touches[i].position))
+				if (news_pic_3_gui.HitTest(touches[i].position))
 				{
 					if (no_internet)
 					{
 						openLink("http://itunes.apple.com/us/app/baby-ninja-jump/id410472089?mt=8");
 						break;
 					}
-					Array newsArray6 = getNewsArray(2);
-					if (!RuntimeServices.EqualityOperator((object)newsArray6[2], (object)"no_link"))
+					Array newsArray = getNewsArray(2);
+					if ((string)newsArray[2] != "no_link")
 					{
-						Popup_news popup_news6 = this;
-						object obj6 = newsArray6[2];
-						if (!(obj6 is string))
-						{
-							obj6 = (object)RuntimeServices.Coerce(obj6, typeof(string));
-						}
-						popup_news6.openLink((string)obj6);
+						openLink((string)newsArray[2]);
 					}
 				}
 			}
@@ -356,8 +317,7 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual void setupGrafics()
 	{
-		bool item = true;
-		if (Baby_Script.is_old_gen == item)
+		if (Baby_Script.is_old_gen)
 		{
 			background_ipad.active = false;
 			background_iphone.active = true;
@@ -387,30 +347,26 @@ public class Popup_news : MonoBehaviour
 			news_pic_2_iphone.active = false;
 			news_pic_3_iphone.active = false;
 		}
-		if (Baby_Script.is_new_gen == item && !Baby_Script.is_new_gen_ipad)
+		if (Baby_Script.is_new_gen && !Baby_Script.is_new_gen_ipad)
 		{
-			((GUITexture)back_ipad_gui).pixelInset = new Rect(0f, 0f, 837f, 520f);
-			float x = -0.03f;
-			Vector3 position = PopupNews.transform.position;
+			back_ipad_gui.pixelInset = new Rect(0f, 0f, 837f, 520f);
+			Vector3 popup_position = PopupNews.transform.position;
 			// Transform.position returns a copy, so the changed vector has to be written back.
-			float num = (position.x = x);
-			Vector3 vector = (PopupNews.transform.position = position);
-			float x2 = 0.45f;
-			Vector3 position2 = butt_ok_ipad.transform.position;
-			float num2 = (position2.x = x2);
-			Vector3 vector2 = (butt_ok_ipad.transform.position = position2);
+			popup_position.x = -0.03f;
+			PopupNews.transform.position = popup_position;
+			Vector3 ok_position = butt_ok_ipad.transform.position;
+			ok_position.x = 0.45f;
+			butt_ok_ipad.transform.position = ok_position;
 		}
 		else
 		{
-			((GUITexture)back_ipad_gui).pixelInset = new Rect(0f, 0f, 837f, 600f);
-			int x3 = 0;
-			Vector3 position3 = PopupNews.transform.position;
-			float num3 = (position3.x = (float)x3);
-			Vector3 vector3 = (PopupNews.transform.position = position3);
-			float x4 = 0.45f;
-			Vector3 position4 = butt_ok_ipad.transform.position;
-			float num4 = (position4.x = x4);
-			Vector3 vector4 = (butt_ok_ipad.transform.position = position4);
+			back_ipad_gui.pixelInset = new Rect(0f, 0f, 837f, 600f);
+			Vector3 popup_position = PopupNews.transform.position;
+			popup_position.x = 0f;
+			PopupNews.transform.position = popup_position;
+			Vector3 ok_position = butt_ok_ipad.transform.position;
+			ok_position.x = 0.45f;
+			butt_ok_ipad.transform.position = ok_position;
 		}
 	}
 
@@ -420,34 +376,33 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator getnews_strings()
 	{
-		bool item = true;
 		WWW www = null;
 		// Random.Range with int bounds returns 0 to 999, then stored as a float.
 		float random_tmp = Random.Range(0, 1000);
-		if (Baby_Script.is_old_gen == item)
+		if (Baby_Script.is_old_gen)
 		{
-			www = new WWW(RuntimeServices.op_Addition("http://news.example/inc/news_for_bn_dance_iphone.txt?tmp=", (object)random_tmp));
+			www = new WWW("http://news.example/inc/news_for_bn_dance_iphone.txt?tmp=" + random_tmp);
 		}
 		if (!Baby_Script.is_old_gen)
 		{
-			www = new WWW(RuntimeServices.op_Addition("http://news.example/inc/news_for_bn_dance_ipad.txt?tmp=", (object)random_tmp));
+			www = new WWW("http://news.example/inc/news_for_bn_dance_ipad.txt?tmp=" + random_tmp);
 		}
 		loading = true;
-		yield return (object)www;
+		yield return www;
 		// The list is in or has failed; only the banner chain that saveDataLines starts loads on.
 		loading = false;
-		no_internet = www.error != (string)null || !www.isDone || www.text.Length > 1000;
+		no_internet = www.error != null || !www.isDone || www.text.Length > 1000;
 		if (no_internet)
 		{
-			Debug.Log((object)www.error);
+			Debug.Log(www.error);
 			// Offline, or with no usable list, the fixed banners take the slots, and a tap on one
 			// opens its store link.
-			((GUITexture)news_pic_1_gui).texture = banner_1_offline_gui_ipad;
-			((GUITexture)news_pic_2_gui).texture = banner_2_offline_gui_ipad;
-			((GUITexture)news_pic_3_gui).texture = banner_3_offline_gui_ipad;
-			((GUITexture)news_pic_1_gui_iphone).texture = banner_1_offline_gui_iphone;
-			((GUITexture)news_pic_2_gui_iphone).texture = banner_2_offline_gui_iphone;
-			((GUITexture)news_pic_3_gui_iphone).texture = banner_3_offline_gui_iphone;
+			news_pic_1_gui.texture = banner_1_offline_gui_ipad;
+			news_pic_2_gui.texture = banner_2_offline_gui_ipad;
+			news_pic_3_gui.texture = banner_3_offline_gui_ipad;
+			news_pic_1_gui_iphone.texture = banner_1_offline_gui_iphone;
+			news_pic_2_gui_iphone.texture = banner_2_offline_gui_iphone;
+			news_pic_3_gui_iphone.texture = banner_3_offline_gui_iphone;
 			yield break;
 		}
 		if (!www.isDone)
@@ -469,33 +424,30 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual void saveDataLines(string mixed_data)
 	{
-		bool item = true;
 		// Clearing an empty list does nothing, and dataArray is replaced a few lines below anyway.
 		if (dataArray.length == 0)
 		{
-			((System.Collections.CollectionBase)dataArray).Clear();
+			dataArray.Clear();
 		}
 		// Splits only on '\n', so a '\r' from CRLF line endings stays at the end of each line's
 		// last field.
-		char separator = "\n"[0];
+		char separator = '\n';
 		string[] data = mixed_data.Split(new char[1] { separator }, StringSplitOptions.RemoveEmptyEntries);
 		dataArray = new Array();
 		online_offline_array = new Array();
-		// Empty lines, such as after a final line break, are dropped. getNewsArray runs on every
-		// other line right after it is added, so each must have three ';' fields or parsing stops here.
+		// Empty lines, such as after a final line break, are dropped. getNewsArray runs on each
+		// line right after it is added, so each must have three ';' fields or parsing stops here.
 		for (int i = 0; i < data.Length; i++)
 		{
-			string obj = (object)data[i] as string;
-			dataArray.Add((object)obj);
+			dataArray.Add(data[i]);
 			Array newsArray = getNewsArray(i);
 			online_offline_array.Add(newsArray[0]);
 		}
 		news_count = data.Length;
-		if (RuntimeServices.EqualityOperator(online_offline_array[0], (object)"1"))
+		if ((string)online_offline_array[0] == "1")
 		{
 			loading = true;
-			Array newsArray2 = getNewsArray(0);
-			StartCoroutine_Auto(loadNewsPic_0(newsArray2));
+			StartCoroutine_Auto(loadNewsPic_0(getNewsArray(0)));
 		}
 		else
 		{
@@ -503,7 +455,7 @@ public class Popup_news : MonoBehaviour
 			{
 				news_pic_1.active = false;
 			}
-			if (Baby_Script.is_old_gen == item)
+			if (Baby_Script.is_old_gen)
 			{
 				news_pic_1_iphone.active = false;
 			}
@@ -516,85 +468,62 @@ public class Popup_news : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator loadNewsPic_0(Array newsArray)
 	{
-		bool item = true;
-		object pic_url = newsArray[1];
-		object obj = pic_url;
-		if (!(obj is string))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(string));
-		}
-		WWW www = new WWW((string)obj);
-		yield return (object)www;
+		WWW www = new WWW((string)newsArray[1]);
+		yield return www;
 		// Download errors are not checked, so a failed response can still set the banner texture.
-		if (www.isDone && loading == item)
+		if (www.isDone && loading)
 		{
 			if (!Baby_Script.is_old_gen)
 			{
 				news_pic_1.active = true;
-				((GUITexture)news_pic_1_gui).texture = www.texture;
+				news_pic_1_gui.texture = www.texture;
 			}
-			if (Baby_Script.is_old_gen == item)
+			if (Baby_Script.is_old_gen)
 			{
 				news_pic_1_iphone.active = true;
-				((GUITexture)news_pic_1_gui_iphone).texture = www.texture;
+				news_pic_1_gui_iphone.texture = www.texture;
 			}
 			pic_1_loaded = true;
-			Array newsArray2 = getNewsArray(1);
-			StartCoroutine_Auto(loadNewsPic_1(newsArray2));
+			StartCoroutine_Auto(loadNewsPic_1(getNewsArray(1)));
 		}
 	}
 
 	public virtual IEnumerator loadNewsPic_1(Array newsArray)
 	{
-		bool item = true;
-		object pic_url = newsArray[1];
-		object obj = pic_url;
-		if (!(obj is string))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(string));
-		}
-		WWW www = new WWW((string)obj);
-		yield return (object)www;
-		if (www.isDone && loading == item)
+		WWW www = new WWW((string)newsArray[1]);
+		yield return www;
+		if (www.isDone && loading)
 		{
 			if (!Baby_Script.is_old_gen)
 			{
 				news_pic_2.active = true;
-				((GUITexture)news_pic_2_gui).texture = www.texture;
+				news_pic_2_gui.texture = www.texture;
 			}
-			if (Baby_Script.is_old_gen == item)
+			if (Baby_Script.is_old_gen)
 			{
 				news_pic_2_iphone.active = true;
-				((GUITexture)news_pic_2_gui_iphone).texture = www.texture;
+				news_pic_2_gui_iphone.texture = www.texture;
 			}
 			pic_2_loaded = true;
-			Array newsArray2 = getNewsArray(2);
-			StartCoroutine_Auto(loadNewsPic_2(newsArray2));
+			StartCoroutine_Auto(loadNewsPic_2(getNewsArray(2)));
 		}
 	}
 
 	public virtual IEnumerator loadNewsPic_2(Array newsArray)
 	{
-		bool item = true;
-		object pic_url = newsArray[1];
-		object obj = pic_url;
-		if (!(obj is string))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(string));
-		}
-		WWW www = new WWW((string)obj);
-		yield return (object)www;
-		if (www.isDone && loading == item)
+		WWW www = new WWW((string)newsArray[1]);
+		yield return www;
+		if (www.isDone && loading)
 		{
 			if (!Baby_Script.is_old_gen)
 			{
 				news_pic_3.active = true;
-				((GUITexture)news_pic_3_gui).texture = www.texture;
+				news_pic_3_gui.texture = www.texture;
 			}
-			if (Baby_Script.is_old_gen == item)
+			if (Baby_Script.is_old_gen)
 			{
 				news_pic_3_iphone.active = true;
-				((GUITexture)news_pic_3_gui_iphone).texture = www.texture;
+				news_pic_3_gui_iphone.texture = www.texture;
 			}
 			pic_3_loaded = true;
 			// In the chain, only the third banner clears loading. Until then the OK button ignores
@@ -612,25 +541,13 @@ public class Popup_news : MonoBehaviour
 	/// <summary>
 	/// Splits news line id on ';' into three fields. Field 0 becomes the index-0 entry, read
 	/// elsewhere as the online flag "1"; fields 1 and 2 follow as the picture URL and the link.
-	/// Throws if id is past the downloaded line count or the line has fewer than three fields,
-	/// including a trailing empty line after the last newline.
+	/// Throws if id is past the downloaded line count or the line has fewer than three fields.
 	/// </summary>
 	public virtual Array getNewsArray(int id)
 	{
-		char item = ";".ToCharArray()[0];
 		Array array = new Array();
-		object obj = dataArray[id];
-		if (!(obj is string))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(string));
-		}
-		string text = (string)obj;
-		char[] separator = new char[1] { item };
-		string[] array2 = text.Split(separator);
-		string key = array2[0];
-		string text2 = array2[1];
-		string text3 = array2[2];
-		array.Add((object)key, (object[])(object)new object[2] { text2, text3 });
+		string[] fields = ((string)dataArray[id]).Split(';');
+		array.Add(fields[0], fields[1], fields[2]);
 		return array;
 	}
 
