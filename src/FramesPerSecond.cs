@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class FramesPerSecond : MonoBehaviour {
@@ -28,7 +27,7 @@ public class FramesPerSecond : MonoBehaviour {
 		// The text refreshes only once per updateInterval, then the sums reset.
 		if (timeleft > 0) return;
 
-		guiText.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
+		guiText.text = (accum / frames).ToString("f2");
 		timeleft = updateInterval;
 		accum = 0;
 		frames = 0;

@@ -42,20 +42,5 @@ namespace Boo.Lang.Runtime
 		{
 			return Convert.ToInt32(value, CultureInfo.InvariantCulture);
 		}
-
-		public static string op_Addition(string left, object right)
-		{
-			return left + Convert.ToString(right, CultureInfo.InvariantCulture);
-		}
-
-		public static bool EqualityOperator(object left, object right)
-		{
-			return Equals(left, right);
-		}
-
-		public static object Coerce(object value, Type type)
-		{
-			return value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-		}
 	}
 }
