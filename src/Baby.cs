@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using System.Runtime.InteropServices;
 
 
 [Serializable]
@@ -141,9 +140,6 @@ public class Baby : MonoBehaviour {
 
   private string style_string = string.Empty;
 
-  [Serializable]
-  public enum Fade { In, Out }
-
   [System.NonSerialized]
   static int xcode_function_id = 0;
 
@@ -172,7 +168,7 @@ public class Baby : MonoBehaviour {
   public float vSliderValue_ani;
   public float vSliderValue_sound;
   public bool show_popup = false;
-  private object windowRect;
+  private Rect windowRect;
   private string window_kind;
   private string headline_text;
   private string subtext_text;
@@ -1173,11 +1169,11 @@ public class Baby : MonoBehaviour {
       // The popup window is inset by popup_border_distance on every side; on a 960x640 screen with
       // a 50 margin that gives 860x540.
       windowRect = new Rect( popup_border_distance,popup_border_distance,Screen.width-(popup_border_distance*2),Screen.height-(popup_border_distance*2));
-      windowRect = GUI.Window(0, (Rect) windowRect, DoPopupWindow, "");
+      windowRect = GUI.Window(0, windowRect, DoPopupWindow, "");
     }
 
     // Old-generation screens put the hint 10 pixels lower and use the iPhone style.
-    int text_space = new int();
+    int text_space = 0;
     
     if(is_old_gen){
       text_space = Screen.height/2+10;
@@ -1201,12 +1197,12 @@ public class Baby : MonoBehaviour {
 
   public virtual void DoPopupWindow(int windowID){
 
-    int text_space = new int();
+    int text_space = 0;
     string headline_style = null;
     string subtext_style = null;
 
-    int font_pos = new int();
-    int font_pos2 = new int();
+    int font_pos = 0;
+    int font_pos2 = 0;
 
     //fonts für den popup daten setzen
     if(is_new_gen_ipad){

@@ -66,12 +66,12 @@ public class RuleTests
 	{
 		Game game = new Game();
 		AudioSource music = game.part<AudioSource>("Audio Music GameObject");
-		game.scene.baby.StartCoroutine(game.scene.baby.FadeAudio(1, Baby.Fade.Out));
+		game.scene.baby.StartCoroutine(game.scene.baby.FadeAudio(1, Fade.Out));
 		game.run("wait 0.5");
 		Assert.InRange(music.volume, 0.4f, 0.6f);
 		game.run("wait 0.6");
 		Assert.Equal(0, music.volume);
-		game.scene.baby.StartCoroutine(game.scene.baby.FadeAudio(2, Baby.Fade.In));
+		game.scene.baby.StartCoroutine(game.scene.baby.FadeAudio(2, Fade.In));
 		game.run("wait 1");
 		Assert.InRange(music.volume, 0.4f, 0.6f);
 		game.run("wait 1.1");
