@@ -609,8 +609,8 @@ public class Baby : MonoBehaviour {
         
           dance_counter++;
 
-          // Wraps the index back to 0 once it passes the last entry, so with 24 routines a counter
-          // of 23 followed by another increment comes back to the first routine.
+          // Wraps the index back to 0 once it passes the last entry, so with 25 routines a counter
+          // of 24 followed by another increment comes back to the first routine.
           if(dance_counter == all_dance_animations.length)
             dance_counter = 0;
 
@@ -729,8 +729,8 @@ public class Baby : MonoBehaviour {
           // true when a touch reaches TouchPhase.Ended.
           if(hit.collider.name == "Baby" && touch_once)
           {
-            // At dance index 24 the touch counter resets, but with 24 entries the wrap above keeps
-            // dance_counter at 23 or lower, so this condition is never met.
+            // At dance index 24, the last routine, the touch counter resets. first_touch is false by
+            // then, so the touch still starts the next dance.
             if(dance_counter == 24)
               baby_touch_counter = 0;
     

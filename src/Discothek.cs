@@ -61,11 +61,8 @@ public class Discothek : MonoBehaviour {
 		// The int overload of Random.Range excludes the max, so this picks one of the three x
 		// positions.
 		int elementx = Random.Range(0, 3);
-		float x;	
-		x = RuntimeServices.UnboxSingle(light_pos[elementx]);
-		Vector3 position;
-		position = DiscoLight_1.transform.position;
-		position.x = x;
+		Vector3 position = DiscoLight_1.transform.position;
+		position.x = RuntimeServices.UnboxSingle(light_pos[elementx]);
 		DiscoLight_1.transform.position = position;
 		
 		int back_element = Random.Range(0, back_colors.length);
